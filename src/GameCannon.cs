@@ -54,7 +54,7 @@ public class GameCannon : MonoBehaviour
         }
         for (int i = 100; i > 0; i--)
         {
-            powerSliderX1.GetComponent<Transform>().localScale.Set((1 - (i / 100f)), 1, 1);
+            powerSliderX1.GetComponent<Transform>().localScale = new Vector3((1 - (i / 100f)), 1, 1);
             yield return new WaitForSeconds(0.001f);
         }
         // Restarts itself after each pass, so the cycle never ends.
