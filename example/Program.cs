@@ -22,3 +22,16 @@ if (args[0] == "fire")
     var p = ball.transform.position;
     Console.WriteLine($"ball at ({p.x:F2}, {p.y:F2}, {p.z:F2}), score {score.text}");
 }
+else
+{
+    var brain = Editor.Make<Brain>("timeScale", float.Parse(args[2]));
+    var target = new GameObject().transform;
+    for (int i = 0; i < int.Parse(args[1]); i++)
+    {
+        var ball = Editor.Make<Rigidbody>();
+        ball.drag = 15;
+        Editor.Make<CannonBehavior>("ball", ball.gameObject, "target", target, "brain", brain);
+    }
+    Editor.Play(10);
+    Console.WriteLine($"game time {Time.time:F1} s, shots kept {brain.valuesX.Count}");
+}

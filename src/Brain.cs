@@ -9,8 +9,8 @@ public class Brain : MonoBehaviour
     /// <summary>
     /// Shared lists of kept X and Z forces from all cannons.
     /// </summary>
-    public List<float> valuesX;
-    public List<float> valuesZ;
+    public List<float> valuesX = new();
+    public List<float> valuesZ = new();
 
     void Start()
     {

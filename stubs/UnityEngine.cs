@@ -9,17 +9,14 @@ namespace UnityEngine;
 
 public class SerializeField : Attribute { }
 
-public class RangeAttribute : Attribute
-{
-    public RangeAttribute(float min, float max) { }
-}
+public class RangeAttribute(float min, float max) : Attribute;
 
 public struct Vector3(float x, float y, float z)
 {
     public float x = x, y = y, z = z;
 
-    public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
-    public static Vector3 operator *(Vector3 a, float f) => new Vector3(a.x * f, a.y * f, a.z * f);
+    public static Vector3 operator +(Vector3 a, Vector3 b) => new(a.x + b.x, a.y + b.y, a.z + b.z);
+    public static Vector3 operator *(Vector3 a, float f) => new(a.x * f, a.y * f, a.z * f);
 
     public static float Distance(Vector3 a, Vector3 b)
     {
@@ -71,7 +68,7 @@ public class Rigidbody : Component
     public Vector3 velocity;
     public float drag;
 
-    // Mass is 1, so an impulse adds the force to the velocity.
+    // Mass 1: an impulse adds the force to the velocity.
     public void AddForce(Vector3 force, ForceMode mode) => velocity += force;
 }
 
@@ -111,7 +108,6 @@ public static class Editor
     internal static List<Component> components = new();
     static Dictionary<IEnumerator, float> routines = new();
 
-    // A GameObject with a T whose named serialized fields are filled, as a scene does.
     public static T Make<T>(params object[] fields) where T : Component, new()
     {
         var component = new GameObject().AddComponent<T>();
@@ -159,7 +155,6 @@ public static class Editor
 
     static void Call(MonoBehaviour behaviour, string name) => behaviour.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance)?.Invoke(behaviour, null);
 
-    // Runs a coroutine to its next yield; it wakes once its wait has passed.
     internal static void Run(IEnumerator routine)
     {
         routines.Remove(routine);

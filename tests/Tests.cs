@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// The scene and Time are static, so every test stays in this one class and runs in turn.
+// The scene and Time are static: all tests stay in this class, which runs them in turn.
 public class Tests : IDisposable
 {
     Transform target = new GameObject().transform;
@@ -47,6 +47,22 @@ public class Tests : IDisposable
         var first = sliderX.transform.localScale.x;
         Editor.Play(0.5f);
         var second = sliderX.transform.localScale.x;
-        Assert.True(0 < first && first < second && second < 1, $"{first}, {second}");
+        Assert.True(0 < first && first < second && second < 1);
+    }
+
+    [Fact]
+    public void ANearCannonKeepsAShotAndStopsWhileAFarOneGoesOn()
+    {
+        var brain = Editor.Make<Brain>("timeScale", 20f);
+        var far = new GameObject().transform;
+        far.position = new Vector3(1000, 0, 0);
+        ball.drag = 50;
+        var near = Editor.Make<CannonBehavior>("ball", ball.gameObject, "target", target, "brain", brain);
+        var away = Editor.Make<CannonBehavior>("ball", Editor.Make<Rigidbody>().gameObject, "target", far, "brain", brain);
+        Editor.Play(10);
+        Assert.Equal(20, Time.timeScale);
+        Assert.Single(brain.valuesZ);
+        Assert.False(near.enabled);
+        Assert.True(away.enabled);
     }
 }
