@@ -54,7 +54,7 @@ public class CannonBehavior : MonoBehaviour
     {
         yield return new WaitForSeconds(1f);
 
-        if (!inRange)
+        if (!inRange && ball != null)
         {
             if (ball != null)
             {
@@ -75,7 +75,7 @@ public class CannonBehavior : MonoBehaviour
     void CalculateNextShot()
     {
         // With nothing kept yet, the random starting forces are reused for the next shot.
-        if (brain.valuesX.Count != 0 && brain.valuesZ.Count != 0)
+        if (brain != null && brain.valuesX.Count != 0 && brain.valuesZ.Count != 0)
         {
             forceValueX1 = brain.valuesX.AsQueryable().Average();
             forceValueZ1 = brain.valuesZ.AsQueryable().Average();

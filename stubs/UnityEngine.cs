@@ -60,7 +60,7 @@ public class Component
 public class Transform : Component
 {
     public Vector3 position;
-    public Vector3 localScale { get; set; } = new Vector3(1, 1, 1);
+    public Vector3 localScale = new(1, 1, 1);
 }
 
 public class Rigidbody : Component
@@ -92,7 +92,7 @@ public static class Time
 
 public static class Random
 {
-    static System.Random random = new System.Random();
+    static System.Random random = new();
 
     public static int Range(int min, int max) => random.Next(min, max);
     public static float Range(float min, float max) => min + (float)random.NextDouble() * (max - min);

@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// The scene and Time are static: all tests stay in this class, which runs them in turn.
+// The scene and Time are static: all tests stay in this class, run in turn.
 public class Tests : IDisposable
 {
     Transform target = new GameObject().transform;
@@ -59,6 +59,8 @@ public class Tests : IDisposable
         ball.drag = 50;
         var near = Editor.Make<CannonBehavior>("ball", ball.gameObject, "target", target, "brain", brain);
         var away = Editor.Make<CannonBehavior>("ball", Editor.Make<Rigidbody>().gameObject, "target", far, "brain", brain);
+        Editor.Make<CannonBehavior>("ball", ball.gameObject, "target", far);
+        Editor.Make<CannonBehavior>();
         Editor.Play(10);
         Assert.Equal(20, Time.timeScale);
         Assert.Single(brain.valuesZ);
