@@ -11,14 +11,14 @@ public class CannonBehavior : MonoBehaviour
     [SerializeField]
     private Brain brain;
     private float distToTarget;
-    private float forceValueX1;
-    private float forceValueZ1;
+    private float forceValueX;
+    private float forceValueZ;
     private bool inRange;
 
     void Start()
     {
-        forceValueX1 = Random.Range(-50, 50);
-        forceValueZ1 = Random.Range(-250, 250);
+        forceValueX = Random.Range(-50, 50);
+        forceValueZ = Random.Range(-250, 250);
 
         StartCoroutine(KillDelay());
     }
@@ -40,8 +40,8 @@ public class CannonBehavior : MonoBehaviour
         {
             if (brain != null)
             {
-                brain.valuesX.Add(forceValueX1);
-                brain.valuesZ.Add(forceValueZ1);
+                brain.valuesX.Add(forceValueX);
+                brain.valuesZ.Add(forceValueZ);
                 inRange = true;
                 // Disabling the component does not stop its running coroutine, so inRange is what
                 // ends the firing loop.
@@ -59,7 +59,7 @@ public class CannonBehavior : MonoBehaviour
             if (ball != null)
             {
                 ball.GetComponent<Transform>().position = GetComponent<Transform>().position;
-                ball.GetComponent<Rigidbody>().AddForce(new Vector3(forceValueX1, 0, forceValueZ1), ForceMode.Impulse);
+                ball.GetComponent<Rigidbody>().AddForce(new Vector3(forceValueX, 0, forceValueZ), ForceMode.Impulse);
             }
             yield return new WaitForSeconds(3);
 
@@ -77,8 +77,8 @@ public class CannonBehavior : MonoBehaviour
         // With nothing kept yet, the random starting forces are reused for the next shot.
         if (brain != null && brain.valuesX.Count != 0 && brain.valuesZ.Count != 0)
         {
-            forceValueX1 = brain.valuesX.AsQueryable().Average();
-            forceValueZ1 = brain.valuesZ.AsQueryable().Average();
+            forceValueX = brain.valuesX.AsQueryable().Average();
+            forceValueZ = brain.valuesZ.AsQueryable().Average();
             
             Debug.Log(brain.valuesX.AsQueryable().Average());
             Debug.Log(brain.valuesZ.AsQueryable().Average());
